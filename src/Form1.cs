@@ -145,7 +145,7 @@ namespace PongReseau
 			{
 				if (this.tpBallTop)
 				{
-					if (this.ball.Top < 0)
+					if (this.ball.Top + this.iBallSpeedY < 0)
 					{
 						this.ball.Top = this.ClientSize.Height - this.ball.Height - 1;
 					}
@@ -400,12 +400,12 @@ namespace PongReseau
 				this.tmrMain.Stop();
 			}
 			this.ball.BackColor = Color.White;
+			this.bar1.Height = 100;
+			this.bar2.Height = 100;
 			this.bar1.Top = base.ClientSize.Height / 2 - this.bar1.Height / 2;
 			this.bar2.Top = base.ClientSize.Height / 2 - this.bar2.Height / 2;
 			this.ball.Left = base.ClientSize.Width / 2 - this.ball.Width / 2;
 			this.ball.Top = base.ClientSize.Height / 2 - this.ball.Height / 2;
-			this.bar1.Height = 100;
-			this.bar2.Height = 100;
 			this.bar1.Left = 10;
 			this.bar2.Left = base.ClientSize.Width - 10 - this.bar2.Width;
 			this.currentBonus = 0;
@@ -524,7 +524,7 @@ namespace PongReseau
 				}
 				break;
 			case 5:
-				this.ball.Top = this.rand.Next(0, this.ClientSize.Height);
+				this.ball.Top = this.rand.Next(0, this.ClientSize.Height - this.ball.Height);
 				break;
 			case 6:
 				if (this.iBallSpeedX > 0)
