@@ -104,19 +104,19 @@ namespace PongReseau
 			}
 			if (this.keyState[0])
 			{
-				this.moveBar(this.bar1, -10, false);
+				this.moveBar(this.bar1, -BAR_SPEED);
 			}
 			if (this.keyState[1])
 			{
-				this.moveBar(this.bar1, 10, false);
+				this.moveBar(this.bar1, BAR_SPEED);
 			}
 			if (this.keyState[2])
 			{
-				this.moveBar(this.bar2, -10, false);
+				this.moveBar(this.bar2, -BAR_SPEED);
 			}
 			if (this.keyState[3])
 			{
-				this.moveBar(this.bar2, 10, false);
+				this.moveBar(this.bar2, BAR_SPEED);
 			}
 			// Left/Right move the right paddle and A/D move the left one, only while sideways
 			// movement is on.
@@ -124,19 +124,19 @@ namespace PongReseau
 			{
 				if (this.keyState[4])
 				{
-					this.moveBar(this.bar2, -10, true);
+					this.moveBar(this.bar2, -BAR_SPEED, true);
 				}
 				if (this.keyState[5])
 				{
-					this.moveBar(this.bar2, 10, true);
+					this.moveBar(this.bar2, BAR_SPEED, true);
 				}
 				if (this.keyState[6])
 				{
-					this.moveBar(this.bar1, -10, true);
+					this.moveBar(this.bar1, -BAR_SPEED, true);
 				}
 				if (this.keyState[7])
 				{
-					this.moveBar(this.bar1, 10, true);
+					this.moveBar(this.bar1, BAR_SPEED, true);
 				}
 			}
 			// Wall check uses the ball's next position, so it bounces or wraps before leaving the
@@ -363,11 +363,11 @@ namespace PongReseau
 			{
 				if (this.ball.Top - bar.Height / 2 > bar.Top)
 				{
-					this.moveBar(bar, 10, false);
+					this.moveBar(bar, BAR_SPEED);
 				}
 				else
 				{
-					this.moveBar(bar, -10, false);
+					this.moveBar(bar, -BAR_SPEED);
 				}
 			}
 		}
