@@ -82,19 +82,7 @@ namespace PongReseau
 				this.lblDebugBar2.Visible = true;
 				this.lblDebugBar1.Text = "y : " + this.bar1.Top + "\nx : " + this.bar1.Left + "\nAI : " + this.ai1Enabled.ToString();
 				this.lblDebugBar2.Text = "y : " + this.bar2.Top + "\nx : " + this.bar2.Left + "\nAI : " + this.ai2Enabled.ToString();
-				this.lblDebug.Text = string.Concat(new object[]
-				{
-					"Ball Y : ",
-					this.ball.Top,
-					"\nBall X : ",
-					this.ball.Left,
-					"\nBall VY : ",
-					this.iBallSpeedY,
-					"\nBall VX : ",
-					this.iBallSpeedX,
-					"\nBonus : ",
-					this.currentBonus
-				});
+				this.lblDebug.Text = "Ball Y : " + this.ball.Top + "\nBall X : " + this.ball.Left + "\nBall VY : " + this.iBallSpeedY + "\nBall VX : " + this.iBallSpeedX + "\nBonus : " + this.currentBonus;
 			}
 			else
 			{
