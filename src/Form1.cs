@@ -419,41 +419,41 @@ namespace PongReseau
 		/// </summary>
 		private void createBonus()
 		{
-			int num = 0;
+			int roll;
 			if (this.currentBonus == 0)
 			{
-				num = this.rand.Next(0, 1000);
-				if (num == 999)
+				roll = this.rand.Next(0, 1000);
+				if (roll == 999)
 				{
 					this.currentBonus = 1;
 					this.ball.BackColor = Color.Gold;
 				}
-				if (num == 998)
+				if (roll == 998)
 				{
 					this.currentBonus = 4;
 					this.ball.BackColor = Color.Red;
 				}
-				if (num > 0 && num < 10)
+				if (roll > 0 && roll < 10)
 				{
 					this.currentBonus = 2;
 					this.ball.BackColor = Color.Green;
 				}
-				if (num > 10 && num < 20)
+				if (roll > 10 && roll < 20)
 				{
 					this.currentBonus = 3;
 					this.ball.BackColor = Color.Brown;
 				}
-				if (num > 30 && num < 35)
+				if (roll > 30 && roll < 35)
 				{
 					this.currentBonus = 5;
 					this.ball.BackColor = Color.Fuchsia;
 				}
-				if (num > 35 && num < 40)
+				if (roll > 35 && roll < 40)
 				{
 					this.currentBonus = 6;
 					this.ball.BackColor = Color.Pink;
 				}
-				if (num > 40 && num < 50)
+				if (roll > 40 && roll < 50)
 				{
 					this.currentBonus = 7;
 					this.ball.BackColor = Color.LightBlue;
@@ -462,8 +462,8 @@ namespace PongReseau
 			else
 			{
 				// An active bonus expires with a 9 in 1000 chance per tick.
-				num = this.rand.Next(0, 1000);
-				if (num > 0 && num < 10)
+				roll = this.rand.Next(0, 1000);
+				if (roll > 0 && roll < 10)
 				{
 					this.currentBonus = 0;
 					this.ball.BackColor = Color.White;
